@@ -26,6 +26,7 @@ public class Mission5 : MonoBehaviour
 		int randpos = (int)Random.Range (1, 4);
 
 		if (gameObject.name == "Model_Hero_Soldier_low") {
+			spy = false;
 			RunPoint = GameObject.Find ("Point" + (int)Random.Range (2, 4));
 			target = GameObject.Find ("Mission51" + (int)Random.Range (1, 4));
 			target.GetComponent<Collider> ().enabled = true;
@@ -34,6 +35,7 @@ public class Mission5 : MonoBehaviour
 		}
 
 		if (gameObject.name == "Model_Soldier_02_low") {
+			spy1 = false;
 			RunPoint = GameObject.Find ("Point" + (int)Random.Range (2, 4));
 			target1= GameObject.Find ("Mission52" +(int)Random.Range (1, 4));
 			target1.GetComponent<Collider> ().enabled = true;
