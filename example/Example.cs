@@ -7,66 +7,51 @@ using UnityEngine.UI;
 
 public static class Example
 {
-	public static readonly (string name, Type script)[] Models =
-	{
-		("Model_Badguy_low", typeof (Mission1)), ("Model_Oldguy_low", typeof (Mission2)), ("Model_Pilot_low", typeof (Mission3)),
-		("Model_Sidekick_low", typeof (Mission4)), ("Model_Hero_Soldier_low", typeof (Mission5)), ("Model_Soldier_02_low", typeof (Mission5))
-	};
+	public static readonly string[] Models = { "Model_Badguy_low", "Model_Oldguy_low", "Model_Pilot_low", "Model_Sidekick_low", "Model_Hero_Soldier_low", "Model_Soldier_02_low" };
 
 	public	static StartGame	Menu;
 
 	public	static List<GameObject>	Buttons = new ();
 
-	static GameObject Add (string name, float x = 0, float y = 0, float z = 0, string tag = null)
+	static GameObject Add (string name, float x = 0, float y = 0, float z = 0, string tag = null, bool shown = true)
 	{
-		var gameObject = new GameObject (name);
+		var gameObject = new GameObject (name) { tag = tag ?? "Untagged" };
 		gameObject.transform.position = new Vector3 (x, y, z);
 		if (tag != null)
-		{
-			gameObject.tag = tag;
 			gameObject.AddComponent<Collider> ();
-		}
+		gameObject.SetActive (shown);
 		return gameObject;
 	}
 
 	static GameObject Button (string tag)
 	{
-		var button = Add (tag, Buttons.Count * 1.5f - 4.5f, 10, -35, tag);
+		var button = Add (tag, Buttons.Count * 1.5f - 4.5f, 10, -35, tag, false);
 		button.AddComponent<RawImage> ();
-		button.SetActive (false);
 		Buttons.Add (button);
 		return button;
 	}
 
-	// The scene loader: builds the level as its scene holds it.
 	public static void Build ()
 	{
 		Console.WriteLine ("level loads, mission " + CrossZoom.mission);
 		for (int i = 0; i < 7; i++)
-			Add ("Point" + (i + 1), 10 * MathF.Cos (MathF.PI * (1 + i / 6f)), 0, 10 * MathF.Sin (MathF.PI * (1 + i / 6f)), "Point");
-		for (int i = 1; i <= 3; i++)
-		{
-			Add ("Mission51" + i, -0.6f, 0, 59.4f + 0.3f * i, "Point mis5").GetComponent<Collider> ().enabled = false;
-			Add ("Mission52" + i, 0.6f, 0, 59.4f + 0.3f * i, "Point mis5").GetComponent<Collider> ().enabled = false;
-		}
+			Add ("Point" + (i + 1), -10 * MathF.Cos (i * MathF.PI / 6), 0, -10 * MathF.Sin (i * MathF.PI / 6), "Point");
+		for (int i = 0; i < 6; i++)
+			Add ("Mission5" + (1 + i / 3) + (1 + i % 3), i < 3 ? -0.6f : 0.6f, 0, 59.7f + 0.3f * (i % 3), "Point mis5").GetComponent<Collider> ().enabled = false;
 		Add ("EndPoint", 0, 0, 58.8f, "EndPoint");
-		var failed = Add ("missionfailed");
-		var failedbig = Add ("missionfailedbig");
-		failed.SetActive (false);
-		failedbig.SetActive (false);
-		for (int i = 0; i < Models.Length; i++)
+		var failed = Add ("missionfailed", shown: false);
+		var failedbig = Add ("missionfailedbig", shown: false);
+		for (int i = 0; i < 6; i++)
 		{
-			var model = Add (Models[i].name, i < 4 ? i - 1.5f : i * 1.2f - 5.4f, 0, i < 4 ? 0 : 70, "Untagged");
+			var model = Add (Models[i], i < 4 ? i - 1.5f : i * 1.2f - 5.4f, 0, i < 4 ? 0 : 70, "Untagged");
 			model.AddComponent<NavMeshAgent> ();
 			model.AddComponent<Animator> ();
 			model.AddComponent<Optimaze> ();
-			var script = (MonoBehaviour)model.AddComponent (Models[i].script);
+			MonoBehaviour script = i switch { 0 => model.AddComponent<Mission1> (), 1 => model.AddComponent<Mission2> (), 2 => model.AddComponent<Mission3> (),
+				3 => model.AddComponent<Mission4> (), _ => model.AddComponent<Mission5> () };
 			script.enabled = false;
 			if (script is Mission5 mission5)
-			{
-				mission5.missionfailed = failed;
-				mission5.missionfailedbig = failedbig;
-			}
+				(mission5.missionfailed, mission5.missionfailedbig) = (failed, failedbig);
 		}
 		var player = Add ("Player");
 		player.AddComponent<PlayerPos> ().PlayerPoints = Enumerable.Range (1, 6).Select (i => Add ("PlayerPoint" + i, 0, 10, i < 6 ? 10 * i : -40)).ToArray ();
@@ -100,18 +85,29 @@ public static class Example
 		Cardboard.SDK.CardboardTriggered = false;
 	}
 
-	// Looks at the shown button with that tag, else at empty space, then pulls the trigger.
+	// Where a hidden button stands is empty space; an unknown tag looks up.
+	public static void LookAt (string tag)
+	{
+		var button = Buttons.FirstOrDefault (b => b.tag == tag);
+		Menu.CardbrdHead.transform.forward = button == null ? new Vector3 (0, 1, 0) : button.transform.position - Menu.transform.position;
+	}
+
+	// Looks, pulls, and lets a level that this reloads start.
 	public static void Play (string tag)
 	{
-		var button = Buttons.FirstOrDefault (b => b.activeSelf && b.tag == tag);
-		Menu.CardbrdHead.transform.forward = button == null ? new Vector3 (0, 1, 0) : (button.transform.position - Menu.transform.position).normalized;
+		LookAt (tag);
 		Engine.Step (0.1f);
 		Pull ();
+		Engine.Step (0.1f);
 	}
+
+	public static string Enabled (string model) => string.Join (" ", GameObject.Find (model).GetComponents<MonoBehaviour> ().Where (b => b.enabled).Select (b => b.GetType ().Name));
+
+	public static bool Grey (GameObject button) => button.GetComponent<RawImage> ().color == Color.grey;
 
 	static void Print (string step)
 	{
-		var shown = Buttons.Where (b => b.activeSelf).Select (b => b.tag + (b.GetComponent<RawImage> ().color == Color.grey ? " (grey)" : ""));
+		var shown = Buttons.Where (b => b.activeSelf).Select (b => b.tag + (Grey (b) ? " (grey)" : ""));
 		Console.WriteLine ($"{step}: mission {CrossZoom.mission}, buttons shown: {string.Join (", ", shown)}");
 	}
 
@@ -127,23 +123,15 @@ public static class Example
 			Play (step);
 			Print (step);
 		}
-		var playing = new Dictionary<string, string> ();
+		GameObject shownFailure = null;
 		for (int frame = 1; frame <= 600; frame++)
 		{
 			Engine.Step (0.1f);
-			foreach (var (name, script) in Models)
-			{
-				var model = GameObject.Find (name);
-				var state = model.GetComponent<Animator> ().state;
-				var enabled = model.GetComponent<Optimaze> ().enabled ? "Optimaze" : script.Name;
-				if (frame % 100 == 0 || state != null && state != playing.GetValueOrDefault (name))
-					Console.WriteLine ($"{frame / 10f:0.0} s: {name} at {model.transform.position}, {state}, {enabled}");
-				playing[name] = state;
-			}
-			var failure = new[] { "missionfailed", "missionfailedbig" }.FirstOrDefault (failed => GameObject.Find (failed) != null);
-			if (failure != null && failure != playing.GetValueOrDefault ("failure"))
-				Console.WriteLine (failure + " shows");
-			playing["failure"] = failure;
+			var failure = GameObject.Find ("missionfailed") ?? GameObject.Find ("missionfailedbig");
+			if (failure != shownFailure && (shownFailure = failure) != null)
+				Console.WriteLine (failure.name + " shows");
+			foreach (var model in Models.Select (GameObject.Find).Where (model => frame % 100 == 0))
+				Console.WriteLine ($"{frame / 10} s: {model.name} at {model.transform.position}, {model.GetComponent<Animator> ().state}, {Enabled (model.name)}");
 		}
 	}
 }

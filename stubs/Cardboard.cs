@@ -1,5 +1,4 @@
-// Stand-in for the Cardboard SDK's device, which isn't here: the host sets CardboardTriggered
-// for the one frame in which the player pulls the trigger.
+// Stand-in for the Cardboard SDK: the host sets CardboardTriggered for the frame of a trigger pull.
 public class Cardboard
 {
 	public static Cardboard SDK = new ();

@@ -1,6 +1,4 @@
-// Stand-in for the Unity engine, which can't run here: only the members CrossZoom's scripts call,
-// and for the host a scene loader and one frame step (Start, Update, coroutines, agents walking
-// straight, sphere triggers, raycasts, level reloads). No rendering, rigidbodies or navmesh paths.
+// Stand-in for the Unity engine: the members the scripts call, and a frame step for the host.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -28,14 +26,14 @@ namespace UnityEngine
 
 	public class Transform
 	{
-		public Vector3 position, forward = new (0, 0, 1);
+		public Vector3 position, forward;
 	}
 
 	public class GameObject
 	{
 		public string name, tag = "Untagged";
 		public Transform transform = new ();
-		public bool activeSelf { get; private set; } = true;
+		public bool activeSelf = true;
 		internal List<Component> components = new ();
 
 		public GameObject (string name)
@@ -45,16 +43,13 @@ namespace UnityEngine
 		}
 
 		public void SetActive (bool value) => activeSelf = value;
-		public Component GetComponent (Type type) => components.FirstOrDefault (type.IsInstanceOfType);
-		public T GetComponent<T> () where T : Component => (T)GetComponent (typeof (T));
-		public T AddComponent<T> () where T : Component => (T)AddComponent (typeof (T));
+		public T GetComponent<T> () => GetComponents<T> ().FirstOrDefault ();
+		public T[] GetComponents<T> () => components.OfType<T> ().ToArray ();
 
-		public Component AddComponent (Type type)
+		public T AddComponent<T> () where T : Component, new ()
 		{
-			var component = (Component)Activator.CreateInstance (type);
-			component.gameObject = this;
-			components.Add (component);
-			return component;
+			components.Add (new T { gameObject = this });
+			return (T)components.Last ();
 		}
 
 		public static GameObject Find (string name) => Engine.objects.FirstOrDefault (o => o.activeSelf && o.name == name);
@@ -65,7 +60,7 @@ namespace UnityEngine
 		public GameObject gameObject;
 		public Transform transform => gameObject.transform;
 		public string tag => gameObject.tag;
-		public T GetComponent<T> () where T : Component => gameObject.GetComponent<T> ();
+		public T GetComponent<T> () => gameObject.GetComponent<T> ();
 	}
 
 	public class Behaviour : Component
@@ -95,11 +90,7 @@ namespace UnityEngine
 		public Vector3 destination;
 		bool walking;
 
-		public void SetDestination (Vector3 target)
-		{
-			destination = target;
-			walking = true;
-		}
+		public void SetDestination (Vector3 target) => (destination, walking) = (target, true);
 
 		public void Stop () => walking = false;
 
@@ -111,11 +102,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class WaitForSeconds
-	{
-		public float seconds;
-		public WaitForSeconds (float seconds) => this.seconds = seconds;
-	}
+	public record WaitForSeconds (float seconds);
 
 	public class WaitForEndOfFrame
 	{
@@ -151,47 +138,33 @@ namespace UnityEngine
 
 	public record struct Ray (Vector3 origin, Vector3 direction);
 
-	public struct RaycastHit
-	{
-		public Collider collider;
-	}
+	public record struct RaycastHit (Collider collider);
 
 	public static class Physics
 	{
 		public static bool Raycast (Ray ray, out RaycastHit hit, float maxDistance)
 		{
-			hit = default;
-			foreach (var collider in Engine.Colliders ())
-			{
-				var to = collider.transform.position - ray.origin;
-				float along = Vector3.Dot (to, ray.direction.normalized);
-				if (along >= 0 && along <= maxDistance && (to - ray.direction.normalized * along).magnitude <= Engine.radius)
-				{
-					maxDistance = along;
-					hit.collider = collider;
-				}
-			}
+			var direction = ray.direction.normalized;
+			float Along (Collider c) => Vector3.Dot (c.transform.position - ray.origin, direction);
+			hit = new RaycastHit (Engine.Active<Collider> ().Where (c => Along (c) >= 0 && Along (c) <= maxDistance
+				&& (c.transform.position - ray.origin - direction * Along (c)).magnitude <= 0.5f).MinBy (Along));
 			return hit.collider != null;
 		}
 	}
 
-	// The host's side: the scene's loader, and one frame step as Unity runs these scripts.
 	public static class Engine
 	{
 		public static Action loader;
-		public static float time;
-		internal const float radius = 0.5f;
+		static float time;
 		internal static bool reload;
 		internal static List<GameObject> objects = new ();
 		static List<(IEnumerator routine, float at)> routines = new ();
 		static HashSet<(Collider, Collider)> touching = new ();
 
-		// Loads the level anew: the scene's objects and coroutines go, static fields stay.
 		public static void Load ()
 		{
 			objects.Clear ();
 			routines.Clear ();
-			touching.Clear ();
 			reload = false;
 			loader ();
 		}
@@ -200,21 +173,21 @@ namespace UnityEngine
 		{
 			time += deltaTime;
 			var behaviours = Active<MonoBehaviour> ();
-			foreach (var behaviour in behaviours.Where (b => b.enabled && !b.started))
+			foreach (var behaviour in behaviours.Where (b => !b.started))
 			{
 				behaviour.started = true;
 				Call (behaviour, "Start");
 			}
-			foreach (var agent in Active<NavMeshAgent> ().Where (a => a.enabled))
+			foreach (var agent in Active<NavMeshAgent> ())
 				agent.Walk (deltaTime);
-			var colliders = Colliders ();
+			var colliders = Active<Collider> ();
 			var now = new HashSet<(Collider, Collider)> ();
 			foreach (var a in colliders)
 				foreach (var b in colliders)
-					if (a != b && (a.transform.position - b.transform.position).magnitude < 2 * radius)
+					if (a != b && (a.transform.position - b.transform.position).magnitude < 1)
 					{
 						now.Add ((a, b));
-						foreach (var behaviour in a.gameObject.components.OfType<MonoBehaviour> ().ToList ())
+						foreach (var behaviour in a.gameObject.components.OfType<MonoBehaviour> ())
 							Call (behaviour, touching.Contains ((a, b)) ? "OnTriggerStay" : "OnTriggerEnter", b);
 					}
 			touching = now;
@@ -235,12 +208,10 @@ namespace UnityEngine
 				routines.Add ((routine, time + (routine.Current is WaitForSeconds wait ? wait.seconds : 0)));
 		}
 
-		internal static List<Collider> Colliders () => Active<Collider> ().Where (c => c.enabled).ToList ();
-
-		static List<T> Active<T> () => objects.Where (o => o.activeSelf).SelectMany (o => o.components).OfType<T> ().ToList ();
+		internal static List<T> Active<T> () where T : Behaviour => objects.Where (o => o.activeSelf).SelectMany (o => o.components).OfType<T> ().Where (b => b.enabled).ToList ();
 
 		static void Call (MonoBehaviour behaviour, string method, params object[] arguments) =>
-			behaviour.GetType ().GetMethod (method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke (behaviour, arguments);
+			behaviour.GetType ().GetMethod (method, BindingFlags.Instance | BindingFlags.NonPublic)?.Invoke (behaviour, arguments);
 	}
 }
 

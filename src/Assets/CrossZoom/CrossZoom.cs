@@ -6,9 +6,7 @@ public class CrossZoom : MonoBehaviour
 	public	static int	mission = 6;
 
 	public	static bool	Run;
-
 	public	static bool	Dead;
-
 	public	static bool	Zoomed1;
 
 	public	static IEnumerator	Restart ()
