@@ -171,6 +171,8 @@ namespace UnityEngine
 
 		public static void Step (float deltaTime)
 		{
+			if (reload)
+				Load ();
 			time += deltaTime;
 			var behaviours = Active<MonoBehaviour> ();
 			foreach (var behaviour in behaviours.Where (b => !b.started))
@@ -198,8 +200,6 @@ namespace UnityEngine
 				routines.Remove (entry);
 				Resume (entry.routine);
 			}
-			if (reload)
-				Load ();
 		}
 
 		internal static void Resume (IEnumerator routine)
