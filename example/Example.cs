@@ -130,8 +130,9 @@ public static class Example
 			var failure = GameObject.Find ("missionfailed") ?? GameObject.Find ("missionfailedbig");
 			if (failure != shownFailure && (shownFailure = failure) != null)
 				Console.WriteLine (failure.name + " shows");
-			foreach (var model in Models.Select (GameObject.Find).Where (model => frame % 100 == 0))
-				Console.WriteLine ($"{frame / 10} s: {model.name} at {model.transform.position}, {model.GetComponent<Animator> ().state}, {Enabled (model.name)}");
+			if (frame % 100 == 0)
+				foreach (var model in Models.Select (GameObject.Find))
+					Console.WriteLine ($"{frame / 10} s: {model.name} at {model.transform.position}, {model.GetComponent<Animator> ().state}, {Enabled (model.name)}");
 		}
 	}
 }

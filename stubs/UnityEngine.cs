@@ -193,7 +193,7 @@ namespace UnityEngine
 							Call (behaviour, touching.Contains ((a, b)) ? "OnTriggerStay" : "OnTriggerEnter", b);
 					}
 			touching = now;
-			foreach (var behaviour in behaviours.Where (b => b.enabled && b.started))
+			foreach (var behaviour in behaviours.Where (b => b.enabled))
 				Call (behaviour, "Update");
 			foreach (var entry in routines.Where (r => r.at <= time).ToList ())
 			{
