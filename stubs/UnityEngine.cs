@@ -155,7 +155,7 @@ namespace UnityEngine
 	public static class Engine
 	{
 		public static Action loader;
-		static float time;
+		public static float time;
 		internal static bool reload;
 		internal static List<GameObject> objects = new ();
 		static List<(IEnumerator routine, float at)> routines = new ();

@@ -87,11 +87,10 @@ public class GameTests
 		var agent = Find ("Model_Badguy_low").GetComponent<NavMeshAgent> ();
 		var animator = agent.GetComponent<Animator> ();
 		Assert.True (AtPoint (agent.destination, 1, 7));
-		Until (() => animator.state != null);
-		Example.Frames (9.5f);
-		Assert.Equal ("Idle_Combat_Shoulders", animator.state);
-		Example.Frames (1);
-		Assert.Equal (("Move_Walk225", true), (animator.state, AtPoint (agent.destination, 2, 3)));
+		Until (() => animator.state == "Idle_Combat_Shoulders");
+		var arrived = Engine.time;
+		Until (() => animator.state == "Move_Walk225");
+		Assert.Equal ((10f, true), (MathF.Round (Engine.time - arrived), AtPoint (agent.destination, 2, 3)));
 		CrossZoom.Run = true;
 		Engine.Step (0.1f);
 		Assert.Equal ((4f, "Move_Sprint450", true), (agent.speed, animator.state, AtPoint (agent.destination, 2, 4)));
