@@ -23,12 +23,12 @@ public class Mission5 : MonoBehaviour
 	{
 		CivilAgent = GetComponent<NavMeshAgent> ();
 		CivilAnim =  GetComponent<Animator> ();
-		int randpos = (int)Random.Range (1, 4);
+		int randpos = Random.Range (1, 4);
 
 		if (gameObject.name == "Model_Hero_Soldier_low") {
 			spy = false;
-			RunPoint = GameObject.Find ("Point" + (int)Random.Range (2, 4));
-			target = GameObject.Find ("Mission51" + (int)Random.Range (1, 4));
+			RunPoint = GameObject.Find ("Point" + Random.Range (2, 4));
+			target = GameObject.Find ("Mission51" + Random.Range (1, 4));
 			target.GetComponent<Collider> ().enabled = true;
 			GetComponent<NavMeshAgent> ().SetDestination (target.transform.position);
 
@@ -36,8 +36,8 @@ public class Mission5 : MonoBehaviour
 
 		if (gameObject.name == "Model_Soldier_02_low") {
 			spy1 = false;
-			RunPoint = GameObject.Find ("Point" + (int)Random.Range (2, 4));
-			target1= GameObject.Find ("Mission52" +(int)Random.Range (1, 4));
+			RunPoint = GameObject.Find ("Point" + Random.Range (2, 4));
+			target1= GameObject.Find ("Mission52" +Random.Range (1, 4));
 			target1.GetComponent<Collider> ().enabled = true;
 			GetComponent<NavMeshAgent> ().SetDestination (target1.transform.position);
 		}
@@ -94,7 +94,7 @@ if (CrossZoom.Run == true && CrossZoom.Dead == false){
 		if ((spy == true) && (spy1 == true)&&(went==false)) {
 			went=true;
 			yield return new WaitForSeconds(0);
-			target = GameObject.Find ("Point" + (int)Random.Range (2, 7));
+			target = GameObject.Find ("Point" + Random.Range (2, 7));
 			GetComponent<NavMeshAgent> ().SetDestination (target.transform.position);
 		
 			GetComponent<Animator> ().Play ("Move_Walk225");

@@ -13,7 +13,7 @@ public class Optimaze : MonoBehaviour
 
 	void	Start ()
 	{	
-		RunPoint = GameObject.Find ("Point" + (int)Random.Range (2, 5));
+		RunPoint = GameObject.Find ("Point" + Random.Range (2, 5));
 		CivilAgent = GetComponent<NavMeshAgent> ();
 		CivilAnim =  GetComponent<Animator> ();
 
@@ -64,7 +64,7 @@ public class Optimaze : MonoBehaviour
 
 
 
-		target = GameObject.Find ("Point" + (int)Random.Range (1, 8));
+		target = GameObject.Find ("Point" + Random.Range (1, 8));
 		GetComponent<NavMeshAgent> ().SetDestination (target.transform.position);
 
 	}
@@ -93,7 +93,7 @@ public class Optimaze : MonoBehaviour
 	{
 		GetComponent<Animator> ().Play ("Idle_Combat_Shoulders");
 		yield return new WaitForSeconds(10);
-		target = GameObject.Find ("Point" + (int)Random.Range (2, 4));
+		target = GameObject.Find ("Point" + Random.Range (2, 4));
 		GetComponent<NavMeshAgent> ().SetDestination (target.transform.position);
 		
 		GetComponent<Animator> ().Play ("Move_Walk225");

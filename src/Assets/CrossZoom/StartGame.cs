@@ -56,7 +56,7 @@ public class StartGame:MonoBehaviour
 			UI.SetActive (false);
 			crosshair.SetActive (false);
 		}
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 	
 	public	void	newGame ()
