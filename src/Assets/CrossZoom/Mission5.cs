@@ -23,7 +23,6 @@ public class Mission5 : MonoBehaviour
 	{
 		CivilAgent = GetComponent<NavMeshAgent> ();
 		CivilAnim =  GetComponent<Animator> ();
-		int randpos = Random.Range (1, 4);
 
 		if (gameObject.name == "Model_Hero_Soldier_low") {
 			spy = false;
